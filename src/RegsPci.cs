@@ -67,9 +67,9 @@ namespace Melratia.wdapi_dotnet
 	}
 	
 	/// <summary>
-	/// A class rather than a struct, so it is passed by reference and not blitted as a native
-	/// layout.
+	/// A class rather than a struct, so it is passed by reference, in the native layout.
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public class WD_PCI_CARD_INFO
 	{
 		public WD_PCI_SLOT pciSlot;
