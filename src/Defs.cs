@@ -14,6 +14,16 @@ namespace Melratia.wdapi_dotnet
 		unsafe public static extern sbyte* Stat2Str(UInt32 dwStatus);
 	}
 
+	/* Managed counterpart of utils_nonmanaged */
+	public class utils
+	{
+		/* Text which describes a status code, from the native library */
+		unsafe public static string Stat2Str(UInt32 dwStatus)
+		{
+			return new string(utils_nonmanaged.Stat2Str(dwStatus));
+		}
+	}
+
 	/// <summary>
 	/// Values must match the native library's status codes exactly, since results from native calls
 	/// are compared against them and passed to Stat2Str.
