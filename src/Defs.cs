@@ -14,8 +14,10 @@ namespace Melratia.wdapi_dotnet
 		unsafe public static extern sbyte* Stat2Str(UInt32 dwStatus);
 	}
 
-	/* Managed counterpart of utils_nonmanaged */
+	/* Managed counterpart of utils_nonmanaged; the lower-case name matches it */
+#pragma warning disable CS8981
 	public class utils
+#pragma warning restore CS8981
 	{
 		/* Text which describes a status code, from the native library */
 		unsafe public static string Stat2Str(UInt32 dwStatus)
