@@ -19,7 +19,7 @@ namespace Melratia.wdapi_dotnet
 		/// <summary>
 		/// Unmanaged pointer; the memory must stay valid until the call returns.
 		/// </summary>
-		public System.IntPtr pData;
+		public IntPtr pData;
 		public UInt32 dwResult;
 	}
 
