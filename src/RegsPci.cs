@@ -27,7 +27,7 @@ namespace Melratia.wdapi_dotnet
 	}
 	
 	/* 
-	* PCI Configouration Dump
+	* PCI Configuration Dump
 	*/
 	[StructLayout(LayoutKind.Sequential)]
 	public struct WD_PCI_CONFIG_DUMP
