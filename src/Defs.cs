@@ -107,11 +107,11 @@ namespace Melratia.wdapi_dotnet
 		WD_USBD_STATUS_RESERVED1            = unchecked((Int32)0xC000000A),
 		WD_USBD_STATUS_RESERVED2            = unchecked((Int32)0xC000000B),
 		
+		WD_USBD_STATUS_BUFFER_OVERRUN       = unchecked((Int32)0xC000000C),
+		WD_USBD_STATUS_BUFFER_UNDERRUN      = unchecked((Int32)0xC000000D),
 		/// <summary>
 		/// 0xC000000E is not defined between BUFFER_UNDERRUN and NOT_ACCESSED.
 		/// </summary>
-		WD_USBD_STATUS_BUFFER_OVERRUN       = unchecked((Int32)0xC000000C),
-		WD_USBD_STATUS_BUFFER_UNDERRUN      = unchecked((Int32)0xC000000D),
 		WD_USBD_STATUS_NOT_ACCESSED         = unchecked((Int32)0xC000000F),
 		WD_USBD_STATUS_FIFO                 = unchecked((Int32)0xC0000010),
 		WD_USBD_STATUS_XACT_ERROR           = unchecked((Int32)0xC0000011),
@@ -189,11 +189,11 @@ namespace Melratia.wdapi_dotnet
 		WD_POWER_SYSTEM_SHUTDOWN  = 0x2000
 	}
 
+	/// <summary>
+	/// Flags that can be combined in an event's options field.
+	/// </summary>
 	public enum WD_EVENT_OPTION
 	{
-		/// <summary>
-		/// Flags that can be combined in an event's options field.
-		/// </summary>
 		WD_ACKNOWLEDGE = 1,		/* non-blocking event should be acknowledged/blocking event is acknowledged */
 		WD_ACCEPT_CONTROL = 2		/* a device is being controlled */
 	}

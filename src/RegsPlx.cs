@@ -48,11 +48,11 @@ namespace Melratia.wdapi_dotnet
 	/// </summary>
 	public enum WD_TRANSFER_CMD
 	{
-		CMD_NONE,
-		CMD_END,
 		/// <summary>
 		/// CMD_NONE and CMD_END are implicitly 0 and 1.
 		/// </summary>
+		CMD_NONE,
+		CMD_END,
 		CMD_MASK = 2,
 
 		RP_BYTE = 10,
