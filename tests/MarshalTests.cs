@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Melratia.wdapi_dotnet;
 using Xunit;
 
 namespace Melratia.wdapi_dotnet.Tests

@@ -1,5 +1,4 @@
 using System;
-using Melratia.wdapi_dotnet;
 using Xunit;
 
 namespace Melratia.wdapi_dotnet.Tests
